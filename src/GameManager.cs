@@ -1,0 +1,723 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameManager : SingletonMono<GameManager>
+{
+  
+
+	public GameObject mo;
+	public GameObject up;
+	public GameObject btnXoc;
+	public GameObject btnMo;
+	public GameObject xingau1;
+	public GameObject xingau2;
+	public GameObject xingau3;
+	public GameObject bau;
+	public GameObject cua;
+	public GameObject tom;
+	public GameObject ca;
+	public GameObject ga;
+	public GameObject nai;
+	public Text lbTotalScore;
+	public Text lbMoney;
+	public GameObject thongbao;
+	public GameObject bartien;
+
+	[HideInInspector]
+	public int menhGiaDangDanh = 0;
+	Dictionary<int,Sprite> hinh;
+	public Dictionary<int,GameObject> tien;
+	public Dictionary<int,int> dadanh;
+	public int kq1, kq2, kq3;
+	public bool chuaxoc = false;
+	public bool dangcho;
+	bool canOpen;
+
+	Vector3 up_ori_pos;
+
+	public AudioClip open_sound;
+	public AudioClip dice_sound;
+
+	int DAYLEFT = 7;
+
+	[HideInInspector]
+	public GameObject curChoice = null;
+	[HideInInspector]
+	public GameObject curCover = null;
+	
+	[HideInInspector]
+	public int tongtien = 0;
+	public int loaidangdanh = 0;
+	
+
+	public int money = -1;
+	public int yourMoney = 500;
+
+	public int NgayBuild = 3;
+	public int ThangBuild = 12;
+	public int NamBuild = 2015;
+
+
+
+	List<GameObject> listObj;
+	Vector3 bartien_ori_pos;
+
+	bool isShowBartien = false;
+
+	private string AD_INTERSTITIAL_KEY = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+	private string AD_UNI_KEY = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+	public static AdMobPlugin admod = null;
+
+	// Use this for initialization
+	void Start () 
+	{
+
+
+		if (HomeManager.mute == 1)
+		{
+			GetComponent<AudioSource>().Stop();
+		}
+		else
+		{
+			GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().loop = true;
+		}
+
+		listObj = new List<GameObject>();
+		up_ori_pos = up.transform.localPosition;
+
+		bartien_ori_pos = bartien.transform.localPosition;
+     
+		tien = new Dictionary<int,GameObject> ();
+
+		dadanh = new Dictionary<int,int>();
+		
+
+		hinh = new Dictionary<int, Sprite> ();
+
+		hinh.Add (4, Resources.Load ("Sprites/1",typeof(Sprite)) as Sprite);
+		hinh.Add (5, Resources.Load ("Sprites/2",typeof(Sprite)) as Sprite);
+		hinh.Add (3, Resources.Load ("Sprites/3",typeof(Sprite)) as Sprite);
+		hinh.Add (2, Resources.Load ("Sprites/4",typeof(Sprite)) as Sprite);
+		hinh.Add (6, Resources.Load ("Sprites/5",typeof(Sprite)) as Sprite);
+		hinh.Add (1, Resources.Load ("Sprites/6",typeof(Sprite)) as Sprite);
+
+		 yourMoney = PlayerPrefs.GetInt ("money", 500);
+		if (yourMoney <= 10)
+		{
+			yourMoney = 500;
+		}
+
+		RandomXiNgau ();
+
+		ShowMoney (yourMoney);
+
+		chuaxoc = true;
+
+		menhGiaDangDanh = 0;
+
+	 
+		StartCoroutine (ShowMessageNhanXocDeBatDau ());
+
+
+		if (admod == null){
+			
+			admod = GetComponent<AdMobPlugin>();
+			admod.CreateBanner (AD_UNI_KEY, AdMobPlugin.AdSize.SMART_BANNER, true, AD_INTERSTITIAL_KEY, false);
+		}
+		admod.RequestAd ();
+
+
+		AdMobPlugin.InterstitialLoaded += ShowInterstitial;
+
+		admod.RequestInterstitial ();
+
+	}
+
+	public void ShowBannerAdvertisement()
+	{
+		admod.ShowBanner();
+	}
+	public void ShowInterstitial() {
+		admod.ShowInterstitial();
+		AdMobPlugin.InterstitialLoaded -= ShowInterstitial;
+	}
+
+	void OnEnable() {
+		AdMobPlugin.InterstitialLoaded += HandleInterstitialLoaded;
+	}
+	
+	void OnDisable() {
+		AdMobPlugin.InterstitialLoaded -= HandleInterstitialLoaded;
+	}
+	
+	void HandleInterstitialLoaded() {
+
+	}
+
+	public void PlayMusic()
+	{
+		GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().loop = true;
+	}
+
+	public void StopMusic()
+	{
+		GetComponent<AudioSource>().Stop();
+	}
+
+	public void PlayOpenSound()
+	{
+		if (HomeManager.mute == 0)
+		{
+			 
+			AudioSource.PlayClipAtPoint(open_sound,Vector3.zero);
+		}
+	}
+
+	public void PlayDiceSound()
+	{
+		if (HomeManager.mute == 0)
+		{
+			AudioSource.PlayClipAtPoint(dice_sound,Vector3.zero);
+		}
+	}
+
+
+
+
+	///CÁC HÀM XỬ LÍ 
+
+
+	/// <summary>
+	/// On tap xoc button
+	/// </summary>
+	public void Xoc()
+	{
+		PlayDiceSound();
+
+		lbTotalScore.text = "0";
+		canOpen = false;
+		chuaxoc = false;
+		dangcho = true;
+		dadanh.Clear ();
+		ClearBoard();
+		// Play animation xoc
+		PlayAnimXoc ();
+		btnMo.SetActive (true);
+		btnXoc.SetActive (false);
+	}
+
+
+	public void PlayAnimShowBarTien()
+	{
+		if (!isShowBartien)
+		{
+			isShowBartien = true;
+			
+			iTween.MoveTo(bartien,iTween.Hash("position",btnXoc.transform.localPosition,"easetype",iTween.EaseType.easeInSine,"time",0.2f,"islocal",true));
+		}
+		
+	}
+
+	public void PlayAnimHideBarTien()
+	{
+		if (isShowBartien)
+		{
+			isShowBartien = false;
+			
+			iTween.MoveTo(bartien,iTween.Hash("position",bartien_ori_pos,"easetype",iTween.EaseType.easeInSine,"time",0.2f,"islocal",true));
+		}
+		
+	}
+
+	void PlayAnimXoc()
+	{
+		iTween.MoveTo(up, iTween.Hash ("position", mo.transform.localPosition,  "easetype", iTween.EaseType.easeInSine, "time", 0.2f, "oncomplete", "XocXong", "oncompletetarget", gameObject, "islocal", true));
+	}
+		
+
+	void XocXong(){
+		// Random ket qua
+        RandomXiNgau();
+        canOpen = true;
+	}
+
+	void Update () 
+	{
+		if (Application.platform == RuntimePlatform.Android) {
+			if (Input.GetKey(KeyCode.Escape)) {
+				Application.LoadLevel("Home");
+			}
+		}
+	}
+
+	public void Mo()
+	{
+		if (canOpen == true)
+		{
+			PlayOpenSound();
+
+			tongtien = 0;
+			loaidangdanh = 0;
+			curChoice = null;
+
+			btnMo.SetActive (false);
+			btnXoc.SetActive (true);
+			// Play animation mo
+			PlayAnimMo ();
+
+			KiemTra();
+			menhGiaDangDanh = 0;
+
+
+			canOpen = false;
+		}
+	}
+
+	void PlayAnimMo()
+	{
+		iTween.MoveTo(up, iTween.Hash ("position", up_ori_pos,  "easetype", iTween.EaseType.easeOutSine, "time", 0.2f, "oncomplete", "ModiaXong", "oncompletetarget", gameObject, "islocal", true));
+	}
+
+	public void ModiaXong(){
+		chuaxoc = true;
+		dangcho = false;
+	}
+
+	/// <summary>
+	/// chon ket qua cho anh thien
+	/// </summary>
+	public void RandomXiNgau()
+	{
+        int tmp1 = UnityEngine.Random.Range (1, 7);
+        kq1 = tmp1;
+        int tmp2 = UnityEngine.Random.Range (1, 7);
+        kq2 = tmp2;
+        int tmp3 = UnityEngine.Random.Range (1, 7);
+        kq3 = tmp3;
+
+		SetHinhChoXiNgau (xingau2.gameObject , tmp2);
+		SetHinhChoXiNgau (xingau1.gameObject , tmp1);
+		SetHinhChoXiNgau (xingau3.gameObject , tmp3);;
+	}
+
+
+	/// <summary>
+	/// play animation nha cai tra tien
+	/// </summary>
+	/// <param name="parent">Parent.</param>
+	/// <param name="tien">Tien.</param>
+	void PlayAnimNhaCaiTraTien(Transform parent,int tien)
+	{
+		GameObject clone = null;
+		
+
+		for (int i = 0 ; i < parent.childCount ; i++)
+		{
+
+			if(parent.GetChild(i).tag == "Postage")
+			{
+				clone = parent.GetChild(i).gameObject;
+				break;
+			}
+		}
+
+		GameObject res = Resources.Load ("Prefabs/tien", typeof(GameObject)) as GameObject;
+
+		if (clone == null)
+		{
+			clone = Instantiate(res,Vector3.zero,Quaternion.identity) as GameObject;
+			clone.tag = "Postage";
+			clone.transform.parent = parent;
+			clone.name = "tien1";
+			clone.transform.localScale = Vector3.one;
+			clone.transform.localPosition = new Vector3(0,226,0);
+			clone.GetComponent<SortingOrder>().sortingOrder = 11;
+
+			iTween.MoveTo(clone,iTween.Hash("position",new Vector3(0,2,0),"easetype",iTween.EaseType.easeOutSine,"time",0.4f,"islocal",true));
+		}
+	
+		if (string.IsNullOrEmpty(clone.transform.FindChild("money").GetComponent<Text>().text))
+		{
+			clone.transform.FindChild("money").GetComponent<Text>().text = tien+""; 
+		}
+		else
+		{
+			int tmp = int.Parse(clone.transform.FindChild("money").GetComponent<Text>().text);
+			
+			clone.transform.FindChild("money").GetComponent<Text>().text = tmp+tien+""; 
+		}
+
+
+
+
+	}
+
+	void PlayAnimNhaCaiThuTien(GameObject clone,int id)
+	{
+		clone.transform.parent = mo.transform;
+		Vector3 p = mo.transform.FindChild("anchor"+id).localPosition;
+
+		listObj.Add(clone);
+
+		iTween.MoveTo(clone,iTween.Hash("position",p,"easetype",iTween.EaseType.easeOutSine,"time",0.4f,"islocal",true));
+		
+	}
+
+	/// <summary>
+	/// nha cai: tinh tien  va tra tien cho nguoi choi
+	/// </summary>
+	void KiemTra()
+	{
+		if (curCover != null)
+		{
+			Destroy(curCover);
+		}
+		
+
+		int bau = -1;
+		int cua = -1;
+		int tom = -1;
+
+		if (dadanh.ContainsKey(kq1))
+		{
+
+			yourMoney+=dadanh[kq1]*2;
+			bau = kq1;
+
+			if (bau == 4)
+			{
+				PlayAnimNhaCaiTraTien(this.bau.transform,dadanh[kq1]);
+			}
+			else if (bau == 5)
+			{
+				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq1]);
+			}	
+			else if (bau == 3)
+			{
+				PlayAnimNhaCaiTraTien(this.cua.transform,dadanh[kq1]);
+			}	
+			else if (bau == 2)
+			{
+				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq1]);
+			}	
+			else if (bau == 6)
+			{
+				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq1]);
+			}
+			else if (bau == 1)
+			{
+				PlayAnimNhaCaiTraTien(this.tom.transform,dadanh[kq1]);
+			}	
+		}	
+
+		if (dadanh.ContainsKey(kq2))
+		{
+			yourMoney+=dadanh[kq2]*2;
+			cua = kq2;
+
+			if (cua == 4)
+			{
+				PlayAnimNhaCaiTraTien(this.bau.transform,dadanh[kq2]);
+			}
+			else if (cua == 5)
+			{
+				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq2]);
+			}	
+			else if (cua == 3)
+			{
+				PlayAnimNhaCaiTraTien(this.cua.transform,dadanh[kq2]);
+			}	
+			else if (cua == 2)
+			{
+				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq2]);
+			}	
+			else if (cua == 6)
+			{
+				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq2]);
+			}
+			else if (cua == 1)
+			{
+				PlayAnimNhaCaiTraTien(this.tom.transform,dadanh[kq2]);
+			}	
+
+		}
+
+
+		if (dadanh.ContainsKey(kq3))
+		{
+			yourMoney+=dadanh[kq3]*2;
+			tom = kq3;
+
+			if (tom == 4)
+			{
+				PlayAnimNhaCaiTraTien(this.bau.transform,dadanh[kq3]);
+			}
+			else if (tom == 5)
+			{
+				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq3]);
+			}	
+			else if (tom == 3)
+			{
+				PlayAnimNhaCaiTraTien(this.cua.transform,dadanh[kq3]);
+			}	
+			else if (tom == 2)
+			{
+				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq3]);
+			}	
+			else if (tom == 6)
+			{
+				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq3]);
+			}
+			else if (tom == 1)
+			{
+				PlayAnimNhaCaiTraTien(this.tom.transform,dadanh[kq3]);
+			}	
+
+		}
+
+		// anim nhà cái thu tiền của phế
+		if (bau != 4 && cua != 4 && tom != 4)
+		{
+          
+            if (this.bau.transform.FindChild("tien") != null)
+			{
+				PlayAnimNhaCaiThuTien(this.bau.transform.FindChild("tien").gameObject,4);
+
+              
+			}
+			
+		}
+
+		if (bau != 5 && cua != 5 && tom != 5)
+		{
+          
+			if (ca.transform.FindChild ("tien") != null)
+			{
+				PlayAnimNhaCaiThuTien(ca.transform.FindChild ("tien").gameObject,5);
+                
+			}
+		}
+
+		if (bau != 3 && cua != 3 && tom != 3)
+		{
+
+			if (this.cua.transform.FindChild("tien") != null)
+			{
+				PlayAnimNhaCaiThuTien(this.cua.transform.FindChild("tien").gameObject,3);
+                
+			}
+		}
+
+		if (bau != 2 && cua != 2 && tom != 2)
+		{
+
+			if (ga.transform.FindChild("tien") != null)
+			{
+				PlayAnimNhaCaiThuTien(ga.transform.FindChild("tien").gameObject,2);
+                
+			}
+		}
+
+		if (bau != 6 && cua != 6 && tom != 6)
+		{
+
+			if (nai.transform.FindChild("tien") != null)
+			{
+				PlayAnimNhaCaiThuTien(nai.transform.FindChild("tien").gameObject,6);
+                
+			}
+		}
+
+		if (bau != 1 && cua != 1 && tom != 1)
+		{
+
+			if (this.tom.transform.FindChild("tien") != null)
+			{
+				PlayAnimNhaCaiThuTien(this.tom.transform.FindChild("tien").gameObject,1);
+                
+			}
+		}
+
+		ShowMoney(yourMoney);
+	}
+
+	/// <summary>
+	/// Clears the board.
+	/// </summary>
+	void ClearBoard()
+	{
+		for (int i = 0 ; i < bau.transform.childCount ; i ++)
+		{
+			Destroy(bau.transform.GetChild(i).gameObject);
+		}
+
+		for (int i = 0 ; i < cua.transform.childCount ; i ++)
+		{
+			Destroy(cua.transform.GetChild(i).gameObject);
+		}
+
+		
+		for (int i = 0 ; i < tom.transform.childCount ; i ++)
+		{
+			Destroy(tom.transform.GetChild(i).gameObject);
+		}
+
+		for (int i = 0 ; i < ca.transform.childCount ; i ++)
+		{
+			Destroy(ca.transform.GetChild(i).gameObject);
+		}
+
+		for (int i = 0 ; i < ga.transform.childCount ; i ++)
+		{
+			Destroy(ga.transform.GetChild(i).gameObject);
+		}
+
+		for (int i = 0 ; i < nai.transform.childCount ; i ++)
+		{
+			Destroy(nai.transform.GetChild(i).gameObject);
+		}
+
+
+		for (int i = 0 ; i < listObj.Count ; i++)
+		{
+			if(listObj[i]!= null)
+			{
+				Destroy(listObj[i]);
+			}
+		}
+
+		listObj.Clear();
+
+
+
+	}
+
+	/// <summary>
+	/// Sets index hinh cua xi ngau.
+	/// </summary>
+	/// <param name="xingau">Xingau.</param>
+	/// <param name="index">Index.</param>
+	void SetHinhChoXiNgau(GameObject xingau,int index)
+	{
+		xingau.GetComponent<Image> ().sprite = hinh [index];
+
+	}
+
+	public IEnumerator ShowMessageBanKhongDuTien()
+	{
+		thongbao.gameObject.SetActive(true);
+		
+		thongbao.transform.FindChild ("text").GetComponent<Text> ().text = "Bạn không đủ tiền";
+		
+		yield return new WaitForSeconds(1.5f);
+		
+		thongbao.gameObject.SetActive(false);
+	}
+
+	public IEnumerator ShowMessageNhanXocDeBatDau()
+	{
+		thongbao.gameObject.SetActive(true);
+		thongbao.transform.FindChild ("text").GetComponent<Text> ().text = "Nhấn xốc để bắt đầu";
+		
+		yield return new WaitForSeconds(1.5f);
+		
+		thongbao.gameObject.SetActive(false);
+	}
+
+	public IEnumerator ShowMessageVuotQuaSoLuong()
+	{
+		thongbao.gameObject.SetActive(true);
+		
+		thongbao.transform.FindChild ("text").GetComponent<Text> ().text = "Đã cược tối đa";
+		
+		yield return new WaitForSeconds(2f);
+		thongbao.gameObject.SetActive(false);
+	}
+
+	public void ShowMoney(int sotien)
+	{
+		lbMoney.text = sotien+"";
+		PlayerPrefs.SetInt("money",sotien);
+	}
+
+	public void AddMoneyCard()
+	{
+		
+			if (curChoice != null)
+			{
+				if (curChoice.transform.FindChild("tien") == null)
+				{
+					
+					if (tongtien > 80){
+						StartCoroutine(ShowMessageVuotQuaSoLuong());
+						tongtien-=menhGiaDangDanh;
+					}else{
+					GameObject tmp = Resources.Load ("Prefabs/tien", typeof(GameObject)) as GameObject;
+					GameObject clone = Instantiate (tmp, Vector3.zero, Quaternion.identity) as GameObject;
+					
+					clone.tag = "Money";
+					clone.transform.parent = curChoice.transform;
+					clone.name = "tien";
+					clone.transform.localScale = Vector3.one;
+					clone.transform.localPosition = new Vector3 (21.9f, -10.4f, 0);
+					clone.transform.FindChild ("money").GetComponent<Text> ().text = menhGiaDangDanh + "";
+					
+					yourMoney -= SingletonMono<GameManager>.instance.menhGiaDangDanh;
+					
+					ShowMoney (yourMoney);
+					
+					if (!dadanh.ContainsKey (loaidangdanh))
+					{
+						dadanh.Add (loaidangdanh, menhGiaDangDanh);
+					}
+					else
+					{
+						int tmp1 = dadanh [loaidangdanh];
+						dadanh [loaidangdanh] = tmp1 + menhGiaDangDanh;
+					}
+					
+					clone.transform.FindChild ("money").GetComponent<Text> ().text = menhGiaDangDanh + "";
+
+					lbTotalScore.text = tongtien+"";
+					}
+				}
+				else
+				{
+
+					int b = int.Parse (curChoice.transform.FindChild ("tien").FindChild ("money").GetComponent<Text> ().text);
+				
+					b += menhGiaDangDanh;
+					
+					if (tongtien > 80)
+					{
+						tongtien -= menhGiaDangDanh;
+						StartCoroutine(ShowMessageVuotQuaSoLuong());
+					}else{
+						
+						yourMoney -= SingletonMono<GameManager>.instance.menhGiaDangDanh;
+						ShowMoney (yourMoney);
+						if (!dadanh.ContainsKey (loaidangdanh))
+						{
+							dadanh.Add (loaidangdanh, menhGiaDangDanh);
+						}
+						else
+						{
+							int tmp1 = dadanh [loaidangdanh];
+							dadanh [loaidangdanh] = tmp1 + menhGiaDangDanh;
+						}
+						curChoice.transform.FindChild ("tien").FindChild ("money").GetComponent<Text> ().text = b + "";
+						
+						lbTotalScore.text = tongtien+"";
+					}
+					
+				}
+			} 
+		
+	}
+
+
+}

@@ -1,0 +1,6 @@
+// Screen orientation type
+public enum ScreenOrientationType
+{
+    Landscape = 0,
+    Portrait = 1,
+}
