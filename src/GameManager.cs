@@ -24,6 +24,7 @@ public class GameManager : SingletonMono<GameManager>
 	public Text lbMoney;
 	public GameObject thongbao;
 	public GameObject bartien;
+	public GameObject luatchoi;
 
 	[HideInInspector]
 	public int menhGiaDangDanh = 0;
@@ -65,6 +66,10 @@ public class GameManager : SingletonMono<GameManager>
 	Vector3 bartien_ori_pos;
 
 	bool isShowBartien = false;
+
+	// nha cai chon con khong ra trong soVong lan xoc toi
+	int koLoai = 0;
+	int soVong = 0;
 
 	private string AD_INTERSTITIAL_KEY = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 	private string AD_UNI_KEY = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
@@ -287,6 +292,51 @@ public class GameManager : SingletonMono<GameManager>
 		dangcho = false;
 	}
 
+	public void KoBau()
+	{
+		koLoai = (int)Loai.Bau;
+	}
+
+	public void KoCua()
+	{
+		koLoai = (int)Loai.Cua;
+	}
+
+	public void KoTom()
+	{
+		koLoai = (int)Loai.Tom;
+	}
+
+	public void KoCa()
+	{
+		koLoai = (int)Loai.Ca;
+	}
+
+	public void KoGa()
+	{
+		koLoai = (int)Loai.Ga;
+	}
+
+	public void KoNai()
+	{
+		koLoai = (int)Loai.Nai;
+	}
+
+	public void Next1Vong()
+	{
+		soVong = 1;
+	}
+
+	public void Next2Vong()
+	{
+		soVong = 2;
+	}
+
+	public void CancelRule()
+	{
+		luatchoi.SetActive (false);
+	}
+
 	/// <summary>
 	/// chon ket qua cho anh thien
 	/// </summary>
@@ -298,6 +348,13 @@ public class GameManager : SingletonMono<GameManager>
         kq2 = tmp2;
         int tmp3 = UnityEngine.Random.Range (1, 7);
         kq3 = tmp3;
+		if (soVong > 0)
+		{
+			soVong--;
+			while (tmp1 == koLoai) kq1 = tmp1 = UnityEngine.Random.Range (1, 7);
+			while (tmp2 == koLoai) kq2 = tmp2 = UnityEngine.Random.Range (1, 7);
+			while (tmp3 == koLoai) kq3 = tmp3 = UnityEngine.Random.Range (1, 7);
+		}
 
 		SetHinhChoXiNgau (xingau2.gameObject , tmp2);
 		SetHinhChoXiNgau (xingau1.gameObject , tmp1);
