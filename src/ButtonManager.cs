@@ -207,7 +207,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Bau(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 1;
+			SingletonMono<GameManager>.instance.loaidangdanh = 4;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -251,7 +251,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Tom(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 6;
+			SingletonMono<GameManager>.instance.loaidangdanh = 1;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -273,7 +273,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Ca(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 2;
+			SingletonMono<GameManager>.instance.loaidangdanh = 5;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -295,7 +295,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Ga(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 4;
+			SingletonMono<GameManager>.instance.loaidangdanh = 2;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -317,7 +317,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Nai(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 5;
+			SingletonMono<GameManager>.instance.loaidangdanh = 6;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);

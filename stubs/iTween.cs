@@ -48,7 +48,7 @@ public class iTween : MonoBehaviour
 		elapsed += Time.deltaTime;
 		float t = Math.Min (elapsed / time, 1);
 		float k = easeType == EaseType.easeInSine ? 1 - MathF.Cos (t * MathF.PI / 2) : MathF.Sin (t * MathF.PI / 2);
-		transform.localPosition = new Vector3 (from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
+		transform.localPosition = t >= 1 ? to : new Vector3 (from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
 		if (t >= 1) {
 			moving = false;
 			if (oncomplete != null) {

@@ -127,4 +127,185 @@ public class GameTests
 		Click ("drag -100");
 		Assert.Equal (80f, Find ("list").transform.localPosition.x);
 	}
+
+	[Fact]
+	public void M1_MainOpensWithMoneyDiceMessageAndAds ()
+	{
+		StringWriter output = new StringWriter ();
+		Console.SetOut (output);
+		PlayerPrefs.SetInt ("money", 10);
+		Click ("Play");
+		Assert.Contains ("AdMob: banner", output.ToString ());
+		Assert.Contains ("AdMob: interstitial", output.ToString ());
+		Assert.True (Music);
+		Assert.Equal ("500", Label ("lbMoney"));
+		Assert.Equal (Animal (Game.kq1), Sprite ("xingau1"));
+		Assert.Equal (Animal (Game.kq2), Sprite ("xingau2"));
+		Assert.Equal (Animal (Game.kq3), Sprite ("xingau3"));
+		Assert.Equal ("Nhấn xốc để bắt đầu", Label ("text"));
+		Assert.True (Find ("thongbao").activeSelf);
+		Engine.Run (1.1f);
+		Assert.False (Find ("thongbao").activeSelf);
+		PlayerPrefs.SetInt ("money", 11);
+		Click ("Home");
+		Click ("Play");
+		Assert.Equal ("11", Label ("lbMoney"));
+	}
+
+	[Fact]
+	public void M2_ShakeClearsTheBoardAndDrawsUnderTheLid ()
+	{
+		Click ("Play");
+		Click ("Xoc");
+		Click ("bau");
+		Click ("5k");
+		Click ("cua");
+		Click ("Mo");
+		Program.Type ("Xoc");
+		Assert.False (Find ("Xoc").activeSelf);
+		Assert.True (Find ("Mo").activeSelf);
+		Assert.Equal ("0", Label ("lbTotalScore"));
+		Engine.Run (0.5f);
+		Assert.Equal (Find ("mo").transform.localPosition, Find ("up").transform.localPosition);
+		Assert.DoesNotContain (Engine.objects, g => g.name.StartsWith ("tien"));
+		Assert.Equal (Animal (Game.kq1), Sprite ("xingau1"));
+		Assert.Equal (Animal (Game.kq2), Sprite ("xingau2"));
+		Assert.Equal (Animal (Game.kq3), Sprite ("xingau3"));
+	}
+
+	[Fact]
+	public void M3_BetsAddUpOnTheAnimalsChip ()
+	{
+		Click ("Play");
+		Click ("bau");
+		Assert.Null (Child ("bau", "cover"));
+		Click ("Xoc");
+		Click ("bau");
+		Assert.NotNull (Child ("bau", "cover"));
+		Assert.Equal (Find ("Xoc").transform.localPosition, Find ("bartien").transform.localPosition);
+		Click ("5k");
+		Click ("10k");
+		Assert.Equal ("15", Child ("bau", "tien").FindChild ("money").GetComponent<Text> ().text);
+		Assert.Equal ("485", Label ("lbMoney"));
+		Assert.Equal ("15", Label ("lbTotalScore"));
+		Assert.Equal ("5k disabled", Sprite ("5k"));
+		Assert.Equal ("10k pressed", Sprite ("10k"));
+		Click ("CloseBarTien");
+		Assert.Equal (-400f, Find ("bartien").transform.localPosition.y);
+	}
+
+	[Fact]
+	public void M3_BetsOverTheMoneyOrOver80TakeNothing ()
+	{
+		PlayerPrefs.SetInt ("money", 100);
+		Click ("Play");
+		Click ("Xoc");
+		Click ("ga");
+		Click ("40k");
+		Click ("40k");
+		Click ("1k");
+		Assert.Equal ("Đã cược tối đa", Label ("text"));
+		Assert.Equal ("20", Label ("lbMoney"));
+		Assert.Equal ("80", Label ("lbTotalScore"));
+		Engine.Run (1.1f);
+		Assert.True (Find ("thongbao").activeSelf);
+		Engine.Run (0.5f);
+		Assert.False (Find ("thongbao").activeSelf);
+		Click ("40k");
+		Assert.Equal ("Bạn không đủ tiền", Label ("text"));
+		Assert.Equal ("20", Label ("lbMoney"));
+		Assert.Equal ("80", Child ("ga", "tien").FindChild ("money").GetComponent<Text> ().text);
+		Engine.Run (1.1f);
+		Assert.False (Find ("thongbao").activeSelf);
+	}
+
+	[Fact]
+	public void M4_OpenPaysTheShownAnimalAndTakesTheOthers ()
+	{
+		Click ("Play");
+		Program.Type ("Xoc");
+		Program.Type ("Mo");
+		Assert.True (Find ("Mo").activeSelf);
+		Engine.Run (0.5f);
+		Click ("bau");
+		Click ("5k");
+		Click ("cua");
+		Game.kq1 = Game.kq2 = (int)Loai.Bau;
+		Game.kq3 = (int)Loai.Tom;
+		Click ("Mo");
+		Assert.Equal ("510", Label ("lbMoney"));
+		Assert.Equal (510, PlayerPrefs.GetInt ("money", 0));
+		Transform payout = Child ("bau", "tien1");
+		Assert.Equal ("10", payout.FindChild ("money").GetComponent<Text> ().text);
+		Assert.Equal (11, payout.GetComponent<Canvas> ().sortingOrder);
+		Assert.Equal (Child ("mo", "anchor3").localPosition, Child ("mo", "tien").localPosition);
+		Assert.Null (Child ("cua", "tien"));
+		Assert.True (Find ("Xoc").activeSelf);
+		Assert.Equal (400f, Find ("up").transform.localPosition.y);
+	}
+
+	[Fact]
+	public void M4_EachAnimalIsPaidWhenADieShowsIt ()
+	{
+		Click ("Play");
+		for (int loai = 1; loai <= 6; loai++) {
+			Click ("Xoc");
+			Click (Animal (loai));
+			Click ("1k");
+			Game.kq1 = loai;
+			Game.kq2 = Game.kq3 = loai % 6 + 1;
+			Click ("Mo");
+			Assert.Equal (500 + loai + "", Label ("lbMoney"));
+			Assert.NotNull (Child (Animal (loai), "tien1"));
+		}
+	}
+
+	[Fact]
+	public void M5_MainSoundTogglesTheMusic ()
+	{
+		Click ("Play");
+		Click ("sound");
+		Assert.Equal (1, PlayerPrefs.GetInt ("mute", 0));
+		Assert.Equal ("mute", Sprite ("sound"));
+		Assert.False (Music);
+		Click ("sound");
+		Assert.Equal ("sound", Sprite ("sound"));
+		Assert.True (Music);
+	}
+
+	[Fact]
+	public void M6_CancelRuleHidesTheRules ()
+	{
+		Click ("Play");
+		Assert.True (Find ("luatchoi").activeSelf);
+		Click ("CancelRule");
+		Assert.False (Find ("luatchoi").activeSelf);
+	}
+
+	[Fact]
+	public void M7_HousePickLeavesTheAnimalOutForItsRounds ()
+	{
+		Click ("Play");
+		Click ("CancelRule");
+		Click ("KoCa");
+		Click ("Next2Vong");
+		bool shown = false;
+		for (int round = 0; round < 22; round++) {
+			Click ("Xoc");
+			bool showsCa = new[] { Game.kq1, Game.kq2, Game.kq3 }.Contains ((int)Loai.Ca);
+			Assert.False (round < 2 && showsCa);
+			shown |= showsCa;
+			Click ("Mo");
+		}
+		Assert.True (shown);
+		for (int loai = 1; loai <= 6; loai++) {
+			for (int round = 0; round < 10; round++) {
+				Click ("Ko" + (Loai)loai);
+				Click ("Next1Vong");
+				Click ("Xoc");
+				Assert.DoesNotContain (loai, new[] { Game.kq1, Game.kq2, Game.kq3 });
+				Click ("Mo");
+			}
+		}
+	}
 }
