@@ -220,6 +220,10 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
+					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
+						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
+						return;
+					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -242,6 +246,10 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
+					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
+						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
+						return;
+					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -264,6 +272,10 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
+					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
+						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
+						return;
+					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -286,6 +298,10 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
+					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
+						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
+						return;
+					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -308,6 +324,10 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
+					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
+						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
+						return;
+					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -330,6 +350,10 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
+					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
+						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
+						return;
+					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}

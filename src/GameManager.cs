@@ -473,7 +473,7 @@ public class GameManager : SingletonMono<GameManager>
 
 		if (dadanh.ContainsKey(kq2))
 		{
-			yourMoney+=dadanh[kq2]*2;
+			yourMoney+=dadanh[kq2]*(kq2 == kq1 ? 1 : 2);
 			cua = kq2;
 
 			if (cua == 4)
@@ -506,7 +506,7 @@ public class GameManager : SingletonMono<GameManager>
 
 		if (dadanh.ContainsKey(kq3))
 		{
-			yourMoney+=dadanh[kq3]*2;
+			yourMoney+=dadanh[kq3]*(kq3 == kq1 || kq3 == kq2 ? 1 : 2);
 			tom = kq3;
 
 			if (tom == 4)

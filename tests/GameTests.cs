@@ -217,6 +217,14 @@ public class GameTests
 		Assert.Equal ("80", Child ("ga", "tien").FindChild ("money").GetComponent<Text> ().text);
 		Engine.Run (1.1f);
 		Assert.False (Find ("thongbao").activeSelf);
+		Game.kq1 = Game.kq2 = Game.kq3 = (int)Loai.Bau;
+		Click ("Mo");
+		Click ("Xoc");
+		Click ("40k");
+		Click ("bau");
+		Assert.True (Find ("thongbao").activeSelf);
+		Assert.Equal ("20", Label ("lbMoney"));
+		Assert.Null (Child ("bau", "tien"));
 	}
 
 	[Fact]
@@ -233,8 +241,8 @@ public class GameTests
 		Game.kq1 = Game.kq2 = (int)Loai.Bau;
 		Game.kq3 = (int)Loai.Tom;
 		Click ("Mo");
-		Assert.Equal ("510", Label ("lbMoney"));
-		Assert.Equal (510, PlayerPrefs.GetInt ("money", 0));
+		Assert.Equal ("505", Label ("lbMoney"));
+		Assert.Equal (505, PlayerPrefs.GetInt ("money", 0));
 		Transform payout = Child ("bau", "tien1");
 		Assert.Equal ("10", payout.FindChild ("money").GetComponent<Text> ().text);
 		Assert.Equal (11, payout.GetComponent<Canvas> ().sortingOrder);
