@@ -435,70 +435,70 @@ public class GameManager : SingletonMono<GameManager>
 		}
 		
 
-		int bau = -1;
-		int cua = -1;
-		int tom = -1;
+		int trung1 = -1;
+		int trung2 = -1;
+		int trung3 = -1;
 
 		if (dadanh.ContainsKey(kq1))
 		{
 
 			yourMoney+=dadanh[kq1]*2;
-			bau = kq1;
+			trung1 = kq1;
 
-			if (bau == 4)
+			if (trung1 == 4)
 			{
-				PlayAnimNhaCaiTraTien(this.bau.transform,dadanh[kq1]);
+				PlayAnimNhaCaiTraTien(bau.transform,dadanh[kq1]);
 			}
-			else if (bau == 5)
+			else if (trung1 == 5)
 			{
 				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq1]);
 			}	
-			else if (bau == 3)
+			else if (trung1 == 3)
 			{
-				PlayAnimNhaCaiTraTien(this.cua.transform,dadanh[kq1]);
+				PlayAnimNhaCaiTraTien(cua.transform,dadanh[kq1]);
 			}	
-			else if (bau == 2)
+			else if (trung1 == 2)
 			{
 				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq1]);
 			}	
-			else if (bau == 6)
+			else if (trung1 == 6)
 			{
 				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq1]);
 			}
-			else if (bau == 1)
+			else if (trung1 == 1)
 			{
-				PlayAnimNhaCaiTraTien(this.tom.transform,dadanh[kq1]);
+				PlayAnimNhaCaiTraTien(tom.transform,dadanh[kq1]);
 			}	
 		}	
 
 		if (dadanh.ContainsKey(kq2))
 		{
 			yourMoney+=dadanh[kq2]*(kq2 == kq1 ? 1 : 2);
-			cua = kq2;
+			trung2 = kq2;
 
-			if (cua == 4)
+			if (trung2 == 4)
 			{
-				PlayAnimNhaCaiTraTien(this.bau.transform,dadanh[kq2]);
+				PlayAnimNhaCaiTraTien(bau.transform,dadanh[kq2]);
 			}
-			else if (cua == 5)
+			else if (trung2 == 5)
 			{
 				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq2]);
 			}	
-			else if (cua == 3)
+			else if (trung2 == 3)
 			{
-				PlayAnimNhaCaiTraTien(this.cua.transform,dadanh[kq2]);
+				PlayAnimNhaCaiTraTien(cua.transform,dadanh[kq2]);
 			}	
-			else if (cua == 2)
+			else if (trung2 == 2)
 			{
 				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq2]);
 			}	
-			else if (cua == 6)
+			else if (trung2 == 6)
 			{
 				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq2]);
 			}
-			else if (cua == 1)
+			else if (trung2 == 1)
 			{
-				PlayAnimNhaCaiTraTien(this.tom.transform,dadanh[kq2]);
+				PlayAnimNhaCaiTraTien(tom.transform,dadanh[kq2]);
 			}	
 
 		}
@@ -507,49 +507,49 @@ public class GameManager : SingletonMono<GameManager>
 		if (dadanh.ContainsKey(kq3))
 		{
 			yourMoney+=dadanh[kq3]*(kq3 == kq1 || kq3 == kq2 ? 1 : 2);
-			tom = kq3;
+			trung3 = kq3;
 
-			if (tom == 4)
+			if (trung3 == 4)
 			{
-				PlayAnimNhaCaiTraTien(this.bau.transform,dadanh[kq3]);
+				PlayAnimNhaCaiTraTien(bau.transform,dadanh[kq3]);
 			}
-			else if (tom == 5)
+			else if (trung3 == 5)
 			{
 				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq3]);
 			}	
-			else if (tom == 3)
+			else if (trung3 == 3)
 			{
-				PlayAnimNhaCaiTraTien(this.cua.transform,dadanh[kq3]);
+				PlayAnimNhaCaiTraTien(cua.transform,dadanh[kq3]);
 			}	
-			else if (tom == 2)
+			else if (trung3 == 2)
 			{
 				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq3]);
 			}	
-			else if (tom == 6)
+			else if (trung3 == 6)
 			{
 				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq3]);
 			}
-			else if (tom == 1)
+			else if (trung3 == 1)
 			{
-				PlayAnimNhaCaiTraTien(this.tom.transform,dadanh[kq3]);
+				PlayAnimNhaCaiTraTien(tom.transform,dadanh[kq3]);
 			}	
 
 		}
 
 		// anim nhà cái thu tiền của phế
-		if (bau != 4 && cua != 4 && tom != 4)
+		if (trung1 != 4 && trung2 != 4 && trung3 != 4)
 		{
           
-            if (this.bau.transform.FindChild("tien") != null)
+            if (bau.transform.FindChild("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(this.bau.transform.FindChild("tien").gameObject,4);
+				PlayAnimNhaCaiThuTien(bau.transform.FindChild("tien").gameObject,4);
 
               
 			}
 			
 		}
 
-		if (bau != 5 && cua != 5 && tom != 5)
+		if (trung1 != 5 && trung2 != 5 && trung3 != 5)
 		{
           
 			if (ca.transform.FindChild ("tien") != null)
@@ -559,17 +559,17 @@ public class GameManager : SingletonMono<GameManager>
 			}
 		}
 
-		if (bau != 3 && cua != 3 && tom != 3)
+		if (trung1 != 3 && trung2 != 3 && trung3 != 3)
 		{
 
-			if (this.cua.transform.FindChild("tien") != null)
+			if (cua.transform.FindChild("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(this.cua.transform.FindChild("tien").gameObject,3);
+				PlayAnimNhaCaiThuTien(cua.transform.FindChild("tien").gameObject,3);
                 
 			}
 		}
 
-		if (bau != 2 && cua != 2 && tom != 2)
+		if (trung1 != 2 && trung2 != 2 && trung3 != 2)
 		{
 
 			if (ga.transform.FindChild("tien") != null)
@@ -579,7 +579,7 @@ public class GameManager : SingletonMono<GameManager>
 			}
 		}
 
-		if (bau != 6 && cua != 6 && tom != 6)
+		if (trung1 != 6 && trung2 != 6 && trung3 != 6)
 		{
 
 			if (nai.transform.FindChild("tien") != null)
@@ -589,12 +589,12 @@ public class GameManager : SingletonMono<GameManager>
 			}
 		}
 
-		if (bau != 1 && cua != 1 && tom != 1)
+		if (trung1 != 1 && trung2 != 1 && trung3 != 1)
 		{
 
-			if (this.tom.transform.FindChild("tien") != null)
+			if (tom.transform.FindChild("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(this.tom.transform.FindChild("tien").gameObject,1);
+				PlayAnimNhaCaiThuTien(tom.transform.FindChild("tien").gameObject,1);
                 
 			}
 		}
