@@ -207,7 +207,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Bau(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 4;
+			SingletonMono<GameManager>.instance.loaidangdanh = (int)Loai.Bau;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -233,7 +233,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Cua(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 3;
+			SingletonMono<GameManager>.instance.loaidangdanh = (int)Loai.Cua;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -259,7 +259,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Tom(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 1;
+			SingletonMono<GameManager>.instance.loaidangdanh = (int)Loai.Tom;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -285,7 +285,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Ca(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 5;
+			SingletonMono<GameManager>.instance.loaidangdanh = (int)Loai.Ca;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -311,7 +311,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Ga(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 2;
+			SingletonMono<GameManager>.instance.loaidangdanh = (int)Loai.Ga;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);
@@ -337,7 +337,7 @@ public class ButtonManager : MonoBehaviour {
 	public void Nai(){
 		if (!disableButton&&!SingletonMono<GameManager>.instance.chuaxoc) {
 			SingletonMono<GameManager>.instance.PlayAnimShowBarTien();
-			SingletonMono<GameManager>.instance.loaidangdanh = 6;
+			SingletonMono<GameManager>.instance.loaidangdanh = (int)Loai.Nai;
 			if (SingletonMono<GameManager>.instance.curChoice == null || SingletonMono<GameManager>.instance.curChoice.GetInstanceID () != gameObject.GetInstanceID ()) {
 				if (SingletonMono<GameManager>.instance.curCover != null) {
 					Destroy (SingletonMono<GameManager>.instance.curCover);

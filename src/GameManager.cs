@@ -102,12 +102,12 @@ public class GameManager : SingletonMono<GameManager>
 
 		hinh = new Dictionary<int, Sprite> ();
 
-		hinh.Add (4, Resources.Load ("Sprites/1",typeof(Sprite)) as Sprite);
-		hinh.Add (5, Resources.Load ("Sprites/2",typeof(Sprite)) as Sprite);
-		hinh.Add (3, Resources.Load ("Sprites/3",typeof(Sprite)) as Sprite);
-		hinh.Add (2, Resources.Load ("Sprites/4",typeof(Sprite)) as Sprite);
-		hinh.Add (6, Resources.Load ("Sprites/5",typeof(Sprite)) as Sprite);
-		hinh.Add (1, Resources.Load ("Sprites/6",typeof(Sprite)) as Sprite);
+		hinh.Add ((int)Loai.Bau, Resources.Load ("Sprites/1",typeof(Sprite)) as Sprite);
+		hinh.Add ((int)Loai.Ca, Resources.Load ("Sprites/2",typeof(Sprite)) as Sprite);
+		hinh.Add ((int)Loai.Cua, Resources.Load ("Sprites/3",typeof(Sprite)) as Sprite);
+		hinh.Add ((int)Loai.Ga, Resources.Load ("Sprites/4",typeof(Sprite)) as Sprite);
+		hinh.Add ((int)Loai.Nai, Resources.Load ("Sprites/5",typeof(Sprite)) as Sprite);
+		hinh.Add ((int)Loai.Tom, Resources.Load ("Sprites/6",typeof(Sprite)) as Sprite);
 
 		 yourMoney = PlayerPrefs.GetInt ("money", 500);
 		if (yourMoney <= 10)
@@ -445,27 +445,27 @@ public class GameManager : SingletonMono<GameManager>
 			yourMoney+=dadanh[kq1]*2;
 			trung1 = kq1;
 
-			if (trung1 == 4)
+			if (trung1 == (int)Loai.Bau)
 			{
 				PlayAnimNhaCaiTraTien(bau.transform,dadanh[kq1]);
 			}
-			else if (trung1 == 5)
+			else if (trung1 == (int)Loai.Ca)
 			{
 				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq1]);
 			}	
-			else if (trung1 == 3)
+			else if (trung1 == (int)Loai.Cua)
 			{
 				PlayAnimNhaCaiTraTien(cua.transform,dadanh[kq1]);
 			}	
-			else if (trung1 == 2)
+			else if (trung1 == (int)Loai.Ga)
 			{
 				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq1]);
 			}	
-			else if (trung1 == 6)
+			else if (trung1 == (int)Loai.Nai)
 			{
 				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq1]);
 			}
-			else if (trung1 == 1)
+			else if (trung1 == (int)Loai.Tom)
 			{
 				PlayAnimNhaCaiTraTien(tom.transform,dadanh[kq1]);
 			}	
@@ -476,27 +476,27 @@ public class GameManager : SingletonMono<GameManager>
 			yourMoney+=dadanh[kq2]*(kq2 == kq1 ? 1 : 2);
 			trung2 = kq2;
 
-			if (trung2 == 4)
+			if (trung2 == (int)Loai.Bau)
 			{
 				PlayAnimNhaCaiTraTien(bau.transform,dadanh[kq2]);
 			}
-			else if (trung2 == 5)
+			else if (trung2 == (int)Loai.Ca)
 			{
 				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq2]);
 			}	
-			else if (trung2 == 3)
+			else if (trung2 == (int)Loai.Cua)
 			{
 				PlayAnimNhaCaiTraTien(cua.transform,dadanh[kq2]);
 			}	
-			else if (trung2 == 2)
+			else if (trung2 == (int)Loai.Ga)
 			{
 				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq2]);
 			}	
-			else if (trung2 == 6)
+			else if (trung2 == (int)Loai.Nai)
 			{
 				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq2]);
 			}
-			else if (trung2 == 1)
+			else if (trung2 == (int)Loai.Tom)
 			{
 				PlayAnimNhaCaiTraTien(tom.transform,dadanh[kq2]);
 			}	
@@ -509,27 +509,27 @@ public class GameManager : SingletonMono<GameManager>
 			yourMoney+=dadanh[kq3]*(kq3 == kq1 || kq3 == kq2 ? 1 : 2);
 			trung3 = kq3;
 
-			if (trung3 == 4)
+			if (trung3 == (int)Loai.Bau)
 			{
 				PlayAnimNhaCaiTraTien(bau.transform,dadanh[kq3]);
 			}
-			else if (trung3 == 5)
+			else if (trung3 == (int)Loai.Ca)
 			{
 				PlayAnimNhaCaiTraTien(ca.transform,dadanh[kq3]);
 			}	
-			else if (trung3 == 3)
+			else if (trung3 == (int)Loai.Cua)
 			{
 				PlayAnimNhaCaiTraTien(cua.transform,dadanh[kq3]);
 			}	
-			else if (trung3 == 2)
+			else if (trung3 == (int)Loai.Ga)
 			{
 				PlayAnimNhaCaiTraTien(ga.transform,dadanh[kq3]);
 			}	
-			else if (trung3 == 6)
+			else if (trung3 == (int)Loai.Nai)
 			{
 				PlayAnimNhaCaiTraTien(nai.transform,dadanh[kq3]);
 			}
-			else if (trung3 == 1)
+			else if (trung3 == (int)Loai.Tom)
 			{
 				PlayAnimNhaCaiTraTien(tom.transform,dadanh[kq3]);
 			}	
@@ -537,64 +537,64 @@ public class GameManager : SingletonMono<GameManager>
 		}
 
 		// anim nhà cái thu tiền của phế
-		if (trung1 != 4 && trung2 != 4 && trung3 != 4)
+		if (trung1 != (int)Loai.Bau && trung2 != (int)Loai.Bau && trung3 != (int)Loai.Bau)
 		{
           
             if (bau.transform.FindChild("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(bau.transform.FindChild("tien").gameObject,4);
+				PlayAnimNhaCaiThuTien(bau.transform.FindChild("tien").gameObject,(int)Loai.Bau);
 
               
 			}
 			
 		}
 
-		if (trung1 != 5 && trung2 != 5 && trung3 != 5)
+		if (trung1 != (int)Loai.Ca && trung2 != (int)Loai.Ca && trung3 != (int)Loai.Ca)
 		{
           
 			if (ca.transform.FindChild ("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(ca.transform.FindChild ("tien").gameObject,5);
+				PlayAnimNhaCaiThuTien(ca.transform.FindChild ("tien").gameObject,(int)Loai.Ca);
                 
 			}
 		}
 
-		if (trung1 != 3 && trung2 != 3 && trung3 != 3)
+		if (trung1 != (int)Loai.Cua && trung2 != (int)Loai.Cua && trung3 != (int)Loai.Cua)
 		{
 
 			if (cua.transform.FindChild("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(cua.transform.FindChild("tien").gameObject,3);
+				PlayAnimNhaCaiThuTien(cua.transform.FindChild("tien").gameObject,(int)Loai.Cua);
                 
 			}
 		}
 
-		if (trung1 != 2 && trung2 != 2 && trung3 != 2)
+		if (trung1 != (int)Loai.Ga && trung2 != (int)Loai.Ga && trung3 != (int)Loai.Ga)
 		{
 
 			if (ga.transform.FindChild("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(ga.transform.FindChild("tien").gameObject,2);
+				PlayAnimNhaCaiThuTien(ga.transform.FindChild("tien").gameObject,(int)Loai.Ga);
                 
 			}
 		}
 
-		if (trung1 != 6 && trung2 != 6 && trung3 != 6)
+		if (trung1 != (int)Loai.Nai && trung2 != (int)Loai.Nai && trung3 != (int)Loai.Nai)
 		{
 
 			if (nai.transform.FindChild("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(nai.transform.FindChild("tien").gameObject,6);
+				PlayAnimNhaCaiThuTien(nai.transform.FindChild("tien").gameObject,(int)Loai.Nai);
                 
 			}
 		}
 
-		if (trung1 != 1 && trung2 != 1 && trung3 != 1)
+		if (trung1 != (int)Loai.Tom && trung2 != (int)Loai.Tom && trung3 != (int)Loai.Tom)
 		{
 
 			if (tom.transform.FindChild("tien") != null)
 			{
-				PlayAnimNhaCaiThuTien(tom.transform.FindChild("tien").gameObject,1);
+				PlayAnimNhaCaiThuTien(tom.transform.FindChild("tien").gameObject,(int)Loai.Tom);
                 
 			}
 		}
