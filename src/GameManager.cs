@@ -342,23 +342,20 @@ public class GameManager : SingletonMono<GameManager>
 	/// </summary>
 	public void RandomXiNgau()
 	{
-        int tmp1 = UnityEngine.Random.Range (1, 7);
-        kq1 = tmp1;
-        int tmp2 = UnityEngine.Random.Range (1, 7);
-        kq2 = tmp2;
-        int tmp3 = UnityEngine.Random.Range (1, 7);
-        kq3 = tmp3;
+		kq1 = Random.Range (1, 7);
+		kq2 = Random.Range (1, 7);
+		kq3 = Random.Range (1, 7);
 		if (soVong > 0)
 		{
 			soVong--;
-			while (tmp1 == koLoai) kq1 = tmp1 = UnityEngine.Random.Range (1, 7);
-			while (tmp2 == koLoai) kq2 = tmp2 = UnityEngine.Random.Range (1, 7);
-			while (tmp3 == koLoai) kq3 = tmp3 = UnityEngine.Random.Range (1, 7);
+			while (kq1 == koLoai) kq1 = Random.Range (1, 7);
+			while (kq2 == koLoai) kq2 = Random.Range (1, 7);
+			while (kq3 == koLoai) kq3 = Random.Range (1, 7);
 		}
 
-		SetHinhChoXiNgau (xingau2.gameObject , tmp2);
-		SetHinhChoXiNgau (xingau1.gameObject , tmp1);
-		SetHinhChoXiNgau (xingau3.gameObject , tmp3);;
+		SetHinhChoXiNgau (xingau2, kq2);
+		SetHinhChoXiNgau (xingau1, kq1);
+		SetHinhChoXiNgau (xingau3, kq3);
 	}
 
 
@@ -723,7 +720,7 @@ public class GameManager : SingletonMono<GameManager>
 					clone.transform.localPosition = new Vector3 (21.9f, -10.4f, 0);
 					clone.transform.FindChild ("money").GetComponent<Text> ().text = menhGiaDangDanh + "";
 					
-					yourMoney -= SingletonMono<GameManager>.instance.menhGiaDangDanh;
+					yourMoney -= menhGiaDangDanh;
 					
 					ShowMoney (yourMoney);
 					
@@ -733,8 +730,7 @@ public class GameManager : SingletonMono<GameManager>
 					}
 					else
 					{
-						int tmp1 = dadanh [loaidangdanh];
-						dadanh [loaidangdanh] = tmp1 + menhGiaDangDanh;
+						dadanh [loaidangdanh] += menhGiaDangDanh;
 					}
 					
 					clone.transform.FindChild ("money").GetComponent<Text> ().text = menhGiaDangDanh + "";
@@ -755,7 +751,7 @@ public class GameManager : SingletonMono<GameManager>
 						StartCoroutine(ShowMessageVuotQuaSoLuong());
 					}else{
 						
-						yourMoney -= SingletonMono<GameManager>.instance.menhGiaDangDanh;
+						yourMoney -= menhGiaDangDanh;
 						ShowMoney (yourMoney);
 						if (!dadanh.ContainsKey (loaidangdanh))
 						{
@@ -763,8 +759,7 @@ public class GameManager : SingletonMono<GameManager>
 						}
 						else
 						{
-							int tmp1 = dadanh [loaidangdanh];
-							dadanh [loaidangdanh] = tmp1 + menhGiaDangDanh;
+							dadanh [loaidangdanh] += menhGiaDangDanh;
 						}
 						curChoice.transform.FindChild ("tien").FindChild ("money").GetComponent<Text> ().text = b + "";
 						
