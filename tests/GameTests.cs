@@ -1,4 +1,4 @@
-// One short test a job of the game (../shared/JOBS.md), through the scenes that the start (example/) builds and clicks.
+// One short test a job of the game, through the scenes that the start (example/) builds and clicks.
 using System;
 using System.IO;
 using System.Linq;
@@ -41,7 +41,7 @@ public class GameTests
 	static string Animal (int loai) { return ((Loai)loai).ToString ().ToLower (); }
 
 	[Fact]
-	public void H1_HomeShowsSavedMoneyAndMute ()
+	public void HomeShowsSavedMoneyAndMute ()
 	{
 		Assert.Equal ("500", Label ("lbMoney"));
 		Assert.False (Find ("cover").activeSelf);
@@ -56,7 +56,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H2_SoundTogglesAndSavesMute ()
+	public void SoundTogglesAndSavesMute ()
 	{
 		Click ("sound");
 		Assert.Equal (1, PlayerPrefs.GetInt ("mute", 0));
@@ -69,7 +69,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H3_RateUsCoverPaysOnlyOnAgree ()
+	public void RateUsCoverPaysOnlyOnAgree ()
 	{
 		Click ("FiveStar");
 		Assert.True (Find ("cover").activeSelf);
@@ -86,7 +86,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void H4_NavigationBackKeyAndQuit ()
+	public void NavigationBackKeyAndQuit ()
 	{
 		foreach (string button in new[] { "Play", "Home", "LeaderBoard", "Home", "Play" }) {
 			Click (button);
@@ -104,7 +104,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L1_LeaderBoardMusicUnlessMutedAndHome ()
+	public void LeaderBoardMusicUnlessMutedAndHome ()
 	{
 		Click ("LeaderBoard");
 		Assert.True (Music);
@@ -117,7 +117,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void L2_ListIsHeldBetweenItsLimits ()
+	public void ListIsHeldBetweenItsLimits ()
 	{
 		Click ("LeaderBoard");
 		Click ("drag -500");
@@ -129,7 +129,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M1_MainOpensWithMoneyDiceMessageAndAds ()
+	public void MainOpensWithMoneyDiceMessageAndAds ()
 	{
 		StringWriter output = new StringWriter ();
 		Console.SetOut (output);
@@ -153,7 +153,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M2_ShakeClearsTheBoardAndDrawsUnderTheLid ()
+	public void ShakeClearsTheBoardAndDrawsUnderTheLid ()
 	{
 		Click ("Play");
 		Click ("Xoc");
@@ -174,7 +174,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M3_BetsAddUpOnTheAnimalsChip ()
+	public void BetsAddUpOnTheAnimalsChip ()
 	{
 		Click ("Play");
 		Click ("bau");
@@ -195,7 +195,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M3_BetsOverTheMoneyOrOver80TakeNothing ()
+	public void BetsOverTheMoneyOrOver80TakeNothing ()
 	{
 		PlayerPrefs.SetInt ("money", 100);
 		Click ("Play");
@@ -228,7 +228,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M4_OpenPaysTheShownAnimalAndTakesTheOthers ()
+	public void OpenPaysTheShownAnimalAndTakesTheOthers ()
 	{
 		Click ("Play");
 		Program.Type ("Xoc");
@@ -253,7 +253,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M4_EachAnimalIsPaidWhenADieShowsIt ()
+	public void EachAnimalIsPaidWhenADieShowsIt ()
 	{
 		Click ("Play");
 		for (int loai = 1; loai <= 6; loai++) {
@@ -269,7 +269,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M5_MainSoundTogglesTheMusic ()
+	public void MainSoundTogglesTheMusic ()
 	{
 		Click ("Play");
 		Click ("sound");
@@ -282,7 +282,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M6_CancelRuleHidesTheRules ()
+	public void CancelRuleHidesTheRules ()
 	{
 		Click ("Play");
 		Assert.True (Find ("luatchoi").activeSelf);
@@ -291,7 +291,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void M7_HousePickLeavesTheAnimalOutForItsRounds ()
+	public void HousePickLeavesTheAnimalOutForItsRounds ()
 	{
 		Click ("Play");
 		Click ("CancelRule");
