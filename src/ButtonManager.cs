@@ -220,10 +220,6 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
-					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
-						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
-						return;
-					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -246,10 +242,6 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
-					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
-						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
-						return;
-					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -272,10 +264,6 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
-					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
-						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
-						return;
-					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -298,10 +286,6 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
-					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
-						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
-						return;
-					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -324,10 +308,6 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
-					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
-						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
-						return;
-					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}
@@ -350,10 +330,6 @@ public class ButtonManager : MonoBehaviour {
 				SingletonMono<GameManager>.instance.curCover.transform.localPosition = new Vector3 (0, -2, 0);
 				SingletonMono<GameManager>.instance.curChoice = gameObject;
 				if (SingletonMono<GameManager>.instance.menhGiaDangDanh>0) {
-					if (SingletonMono<GameManager>.instance.yourMoney < SingletonMono<GameManager>.instance.menhGiaDangDanh) {
-						StartCoroutine (SingletonMono<GameManager>.instance.ShowMessageBanKhongDuTien ());
-						return;
-					}
 					SingletonMono<GameManager>.instance.tongtien+=SingletonMono<GameManager>.instance.menhGiaDangDanh;
 					SingletonMono<GameManager>.instance.AddMoneyCard ();
 				}

@@ -703,6 +703,12 @@ public class GameManager : SingletonMono<GameManager>
 		
 			if (curChoice != null)
 			{
+				if (yourMoney < menhGiaDangDanh)
+				{
+					tongtien -= menhGiaDangDanh;
+					StartCoroutine(ShowMessageBanKhongDuTien());
+					return;
+				}
 				if (curChoice.transform.FindChild("tien") == null)
 				{
 					
